@@ -164,8 +164,8 @@ public class PlayerMove : MonoBehaviour
 
     IEnumerator GetMousePosition()
     {
-        // The start position is captured only when no measurement is pending, so overlapping runs
-        // measure from the same start.
+        // The start position is captured only at a new press; while the button stays held, each
+        // run measures from where the one before it ended.
         if (beforemouse)
         {
             Before_Mouse_Position_x = Input.mousePosition.x;
@@ -174,12 +174,14 @@ public class PlayerMove : MonoBehaviour
         }
 
         yield return new WaitForSeconds(0.005f);
-        beforemouse = true;
+        // Once the button is up, no delta is kept for the next press.
+        beforemouse = !Input.GetMouseButton(0);
         mousepositionx = Input.mousePosition.x;
-        Mouse_Position_x = Before_Mouse_Position_x - mousepositionx;
+        Mouse_Position_x = beforemouse ? 0 : Before_Mouse_Position_x - mousepositionx;
         mousepositiony = Input.mousePosition.y;
-        Mouse_Position_y = Before_Mouse_Position_y - mousepositiony;
+        Mouse_Position_y = beforemouse ? 0 : Before_Mouse_Position_y - mousepositiony;
 
-        StopCoroutine("GetMousePosition");
+        Before_Mouse_Position_x = mousepositionx;
+        Before_Mouse_Position_y = mousepositiony;
     }
 }

@@ -101,7 +101,6 @@ namespace UnityEngine
     {
         internal bool started;
         public void StartCoroutine(string name) => Engine.StartCoroutine(this, name);
-        public void StopCoroutine(string name) => Engine.coroutines.RemoveAll(c => c.owner == this && c.name == name);
         public static void Destroy(GameObject o) => Engine.objects.Remove(o);
         internal object Send(string method, params object[] args) =>
             GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);

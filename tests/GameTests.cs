@@ -43,7 +43,10 @@ public class GameTests
         var player = Play(false, "5 MouseX=5 @100,100", "5 @120,100");
         Near(0, player.transform.eulerAngles.y);
         Game.Run("1 Mouse0 @100,100");
-        Game.Run("2 Mouse0 @120,100");
+        Game.Run("3 Mouse0 @120,100");
+        Near(40, player.transform.eulerAngles.y);
+        Game.Run("1 @140,100");
+        Game.Run("1 Mouse0");
         Near(40, player.transform.eulerAngles.y);
     }
 
