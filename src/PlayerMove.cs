@@ -15,9 +15,9 @@ public class PlayerMove : MonoBehaviour
     private float xRotate = 0.0f;
     public bool beforemouse = true;
     private float Before_Mouse_Position_x;
-    private float Mouse_Position_x;
+    private float Mouse_Delta_x;
     private float Before_Mouse_Position_y;
-    private float Mouse_Position_y;
+    private float Mouse_Delta_y;
     private float mousepositionx;
     private float mousepositiony;
     public bool iscomputer;
@@ -134,10 +134,10 @@ public class PlayerMove : MonoBehaviour
             StartCoroutine("GetMousePosition");
             // The delta is before minus after, so the sign is flipped: a 20-pixel move to the
             // right gives -20, then +20 * turnSpeed of yaw.
-            float yRotate = -1 * Mouse_Position_x * turnSpeed;
+            float yRotate = -1 * Mouse_Delta_x * turnSpeed;
 
             float yRotateSize = transform.eulerAngles.y + yRotate;
-            float xRotate2 = (Mouse_Position_y) * turnSpeed;
+            float xRotate2 = Mouse_Delta_y * turnSpeed;
 
             xRotate = Mathf.Clamp(xRotate + xRotate2, -90, 90);
             if (Input.GetKey(KeyCode.Keypad8))
@@ -177,9 +177,9 @@ public class PlayerMove : MonoBehaviour
         // Once the button is up, no delta is kept for the next press.
         beforemouse = !Input.GetMouseButton(0);
         mousepositionx = Input.mousePosition.x;
-        Mouse_Position_x = beforemouse ? 0 : Before_Mouse_Position_x - mousepositionx;
+        Mouse_Delta_x = beforemouse ? 0 : Before_Mouse_Position_x - mousepositionx;
         mousepositiony = Input.mousePosition.y;
-        Mouse_Position_y = beforemouse ? 0 : Before_Mouse_Position_y - mousepositiony;
+        Mouse_Delta_y = beforemouse ? 0 : Before_Mouse_Position_y - mousepositiony;
 
         Before_Mouse_Position_x = mousepositionx;
         Before_Mouse_Position_y = mousepositiony;
