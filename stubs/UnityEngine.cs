@@ -145,8 +145,6 @@ namespace UnityEngine
     {
         internal class Coroutine
         {
-            public MonoBehaviour owner;
-            public string name;
             public IEnumerator steps;
             public float wake;
         }
@@ -161,7 +159,7 @@ namespace UnityEngine
 
         internal static void StartCoroutine(MonoBehaviour owner, string name)
         {
-            var c = new Coroutine { owner = owner, name = name, steps = (IEnumerator)owner.Send(name) };
+            var c = new Coroutine { steps = (IEnumerator)owner.Send(name) };
             coroutines.Add(c);
             Resume(c);
         }
